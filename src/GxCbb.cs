@@ -1,0 +1,71 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using ThoughtWorks.QRCode.Codec;
+
+namespace ThoughtWorks.QRCode
+{
+    public class GxCbb
+    {
+        Image image;
+        public GxCbb()
+        {
+            
+        }
+
+        public void GenerateImage(String encoding, int scale, int version, String errorCorrect, String data)
+        {
+            QRCodeEncoder gCoder = new QRCodeEncoder();
+
+            // Unmatched mode or error-correction strings leave the encoder's own defaults in
+            // place.
+            if (encoding == "Byte") {
+                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.BYTE; 
+            } else if (encoding == "AlphaNumeric") {
+                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.ALPHA_NUMERIC; 
+            } else if (encoding == "Numeric") {
+                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.NUMERIC; 
+            }
+
+            // A rejected scale shows a message and stops before encoding, so the previous image
+            // (or null) is kept.
+            try {
+                gCoder.QRCodeScale = scale;
+            } catch (Exception ex) {
+                MessageBox.Show("Invalid size!");
+                return;
+            }
+
+            // Unlike scale, a rejected version does not return; encoding still runs with the
+            // encoder's prior version.
+            try {
+                gCoder.QRCodeVersion = version;
+            } catch (Exception ex) {
+                MessageBox.Show("Invalid version !");
+            }
+            if (errorCorrect == "L") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.L;
+            else if (errorCorrect == "M") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
+            else if (errorCorrect == "Q") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.Q;
+            else if (errorCorrect == "H") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H;
+            image = gCoder.Encode(data);
+        }
+
+	    /// <summary>
+	    /// Throws if GenerateImage has not yet produced an image.
+	    /// </summary>
+	    public Bitmap GetImage()
+	    {
+		    Bitmap bmp = new Bitmap(image);
+		    return bmp;
+	    }
+
+        public void save(string path)
+        {
+            // File.Delete does nothing if the file is absent, so any existing file is replaced.
+            File.Delete(path);
+            image.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+        }
+    }
+}
