@@ -49,7 +49,9 @@ namespace ThoughtWorks.QRCode
             else if (errorCorrect == "M") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
             else if (errorCorrect == "Q") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.Q;
             else if (errorCorrect == "H") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H;
+            Image previous = image;
             image = gCoder.Encode(data);
+            if (previous != null) previous.Dispose();
         }
 
 	    /// <summary>
