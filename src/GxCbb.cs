@@ -17,22 +17,22 @@ namespace ThoughtWorks.QRCode
 
         public void GenerateImage(String encoding, int scale, int version, String errorCorrect, String data)
         {
-            QRCodeEncoder gCoder = new QRCodeEncoder();
+            QRCodeEncoder encoder = new QRCodeEncoder();
 
             // Unmatched mode or error-correction strings leave the encoder's own defaults in
             // place.
             if (encoding == "Byte") {
-                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.BYTE; 
+                encoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.BYTE; 
             } else if (encoding == "AlphaNumeric") {
-                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.ALPHA_NUMERIC; 
+                encoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.ALPHA_NUMERIC; 
             } else if (encoding == "Numeric") {
-                gCoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.NUMERIC; 
+                encoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.NUMERIC; 
             }
 
             // A rejected scale shows a message and stops before encoding, so the previous image
             // (or null) is kept.
             try {
-                gCoder.QRCodeScale = scale;
+                encoder.QRCodeScale = scale;
             } catch (Exception ex) {
                 MessageBox.Show("Invalid size!");
                 return;
@@ -41,16 +41,16 @@ namespace ThoughtWorks.QRCode
             // Unlike scale, a rejected version does not return; encoding still runs with the
             // encoder's prior version.
             try {
-                gCoder.QRCodeVersion = version;
+                encoder.QRCodeVersion = version;
             } catch (Exception ex) {
                 MessageBox.Show("Invalid version !");
             }
-            if (errorCorrect == "L") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.L;
-            else if (errorCorrect == "M") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
-            else if (errorCorrect == "Q") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.Q;
-            else if (errorCorrect == "H") gCoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H;
+            if (errorCorrect == "L") encoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.L;
+            else if (errorCorrect == "M") encoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.M;
+            else if (errorCorrect == "Q") encoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.Q;
+            else if (errorCorrect == "H") encoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H;
             Image previous = image;
-            image = gCoder.Encode(data);
+            image = encoder.Encode(data);
             if (previous != null) previous.Dispose();
         }
 

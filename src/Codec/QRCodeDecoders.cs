@@ -20,13 +20,13 @@ namespace ThoughtWorks.QRCode.Codec
         /// </returns>
         public override System.String decode(QRCodeImage qrCodeImage)
         {
-            sbyte[] temp = decoder.decodeBytes(qrCodeImage);
-            byte[] temp2 = new byte[temp.Length];
+            sbyte[] signedBytes = decoder.decodeBytes(qrCodeImage);
+            byte[] bytes = new byte[signedBytes.Length];
             // BlockCopy works on raw bytes, so each sbyte keeps its bit pattern: -1 becomes 255.
             // An empty result gives an empty copy.
-            System.Buffer.BlockCopy(temp, 0, temp2, 0, temp2.Length);
+            System.Buffer.BlockCopy(signedBytes, 0, bytes, 0, bytes.Length);
 
-            return QRCodeUtility.FromUnicodeByteArray(temp2);
+            return QRCodeUtility.FromUnicodeByteArray(bytes);
         }
     }
 }
