@@ -33,7 +33,7 @@ namespace ThoughtWorks.QRCode
             // (or null) is kept.
             try {
                 encoder.QRCodeScale = scale;
-            } catch (Exception ex) {
+            } catch (Exception) {
                 MessageBox.Show("Invalid size!");
                 return;
             }
@@ -42,7 +42,7 @@ namespace ThoughtWorks.QRCode
             // encoder's prior version.
             try {
                 encoder.QRCodeVersion = version;
-            } catch (Exception ex) {
+            } catch (Exception) {
                 MessageBox.Show("Invalid version !");
             }
             if (errorCorrect == "L") encoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.L;
@@ -59,15 +59,14 @@ namespace ThoughtWorks.QRCode
 	    /// </summary>
 	    public Bitmap GetImage()
 	    {
-		    Bitmap bmp = new Bitmap(image);
-		    return bmp;
+		    return new Bitmap(image);
 	    }
 
         public void save(string path)
         {
             // File.Delete does nothing if the file is absent, so any existing file is replaced.
             File.Delete(path);
-            image.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+            image.Save(path, ImageFormat.Bmp);
         }
     }
 }
